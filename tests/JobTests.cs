@@ -111,11 +111,14 @@ public class JobTests {
 	public void RocketSpiralsClockwiseThenHomesOnItsTarget () {
 		Rocket r = Spawn<Rocket>(0f, 0f);
 		r.Init(new Vector2(0f, 0f), new Vector2(4f, 0f), -1, 7, 1, 1f, 0f, false);
-		Run(0.2f);
-		// Depth is ground y / 10: the ground path has turned down, clockwise.
-		Assert.True(r.transform.position.z < 0f);
+		Run(0.4f);
+		// Still spiralling, turned clockwise from its start along +x.
+		Assert.True(r.transform.eulerAngles.z < -45f);
 		tower.position = new Vector2(4f, 3f);
-		Run(0.8f);
+		Run(0.3f);
+		// Past half its flight it heads up to the target.
+		Assert.True(r.transform.eulerAngles.z > 0f);
+		Run(0.3f);
 		Near(4f, r.transform.position.x);
 		// The tower stands 0.5 above its ground, the rocket 0.4 above the tower.
 		Near(3.9f, r.transform.position.y);
