@@ -29,7 +29,7 @@ public class Rocket : Projectile {
 	}
 
 	private void Update() {
-		launchDelay -= Time.fixedDeltaTime;
+		launchDelay -= Time.deltaTime;
 		if (launchDelay > 0) {
 			foreach (SpriteRenderer r in GetComponentsInChildren<SpriteRenderer>()) {
 				r.enabled = false;

@@ -132,6 +132,9 @@ public class JobTests {
 		r.Init(new Vector2(0f, 0f), new Vector2(4f, 0f), -1, -1, 1, 1f, 0.1f, false);
 		Run(0.06f);
 		Assert.False(Look(r).enabled);
+		// The delay counts frame time: one long frame ends it.
+		Engine.Step(0.06f);
+		Assert.True(Look(r).enabled);
 		r.Init(new Vector2(0f, 0f), new Vector2(4f, 0f), -1, -1, 1, 0f, 0f, false);
 		Run(0.02f);
 		Assert.False(r);
