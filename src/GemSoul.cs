@@ -31,7 +31,7 @@ public class GemSoul : MonoBehaviour {
 		// One sparkle per gem; zero gems plays none but still notifies the server.
 		for (int i = 0; i < gems; i++) {
 			GameObject effectPrefab = AssetCache.GetEffect("GemCollectEffect");
-			GameObject obj = (GameObject) Instantiate(effectPrefab);
+			GameObject obj = Instantiate(effectPrefab);
 			// Keeps the prefab's own depth and takes only the soul's x and y.
 			obj.transform.position = new Vector3(transform.position.x, transform.position.y, obj.transform.position.z);
 		}
