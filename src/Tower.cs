@@ -1,7 +1,7 @@
 using UnityEngine;
 // ReSharper disable ConditionIsAlwaysTrueOrFalse
 
-// ReSharper disable CCSharp.InconsistentNaming
+// ReSharper disable InconsistentNaming
 
 public class Tower : Unit {
 
