@@ -66,7 +66,7 @@ public class Projectile : MonoBehaviour {
 		// Arc height is 0.4 at both ends and peaks at 0.65 midway (x=0.5 gives 0.4+0.5-0.25).
 		z = 0.4f + -(x - 1f + Mathf.Pow((x - 1), 2)) * 1f;
 		// Runs from 1 at launch to -1 at impact, tilting the nose up and then down along the arc.
-		float tickFlicker = (1f - 2 * currentMoveInterpolate);
+		float arcTilt = (1f - 2 * currentMoveInterpolate);
 		
 		// When start equals end the ratio is 0/0, and Clamp01 passes NaN through, so the
 		// projectile is removed at once.
@@ -83,7 +83,7 @@ public class Projectile : MonoBehaviour {
 		transform.position = new Vector3(position.x, position.y + z, position.y / 10f);
 		if (targetUnitId != -1) {
 			// tilt the projectile along its arc
-			transform.eulerAngles = new Vector3(0, 0, Mathf.Rad2Deg * Mathf.Atan2(dir.y + tickFlicker / 18f, dir.x));
+			transform.eulerAngles = new Vector3(0, 0, Mathf.Rad2Deg * Mathf.Atan2(dir.y + arcTilt / 18f, dir.x));
 		} else {
 			transform.eulerAngles = new Vector3(0, 0, Mathf.Rad2Deg * Mathf.Atan2(dir.y, dir.x));
 		}
